@@ -40,7 +40,7 @@ public class WheelController : MonoBehaviour {
 	/// </summary>
 	public void Update() {
 		//calculate distance
-		float _distance = Vector3.Distance (this.startposition, this.transform.position - this.startposition);
+		float _distance = Vector3.Distance (this.startposition, this.transform.position);
 
 		if (leftwheel) {
 			//turn wheel
