@@ -157,7 +157,7 @@ static class Program
 				break;
 			case "lift":
 				for (int i = 0; i < Input.touches.Length; i++) Input.touches[i].phase = TouchPhase.Ended;
-				PlayerLoop.Frame(FrameTime);
+				Frame();
 				Input.touches = new Touch[0];
 				break;
 			case "send":
