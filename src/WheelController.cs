@@ -16,7 +16,6 @@ public class WheelController : MonoBehaviour {
 
 		// Wraps the wheel in a new "<name>_container" holding its old local pose. The container
 		// keeps the placement while the wheel's own rotation is overwritten each frame.
-		GameObject origami =  this.gameObject;
 		Transform parent = this.transform.parent;
 		Vector3 t =  this.transform.localPosition;
 		Quaternion r = this.transform.localRotation;
