@@ -175,8 +175,7 @@ public class SceneryCameraController : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// prevTouchDeltaMag holds the current finger spacing and touchDeltaMag the previous one.
-	/// Spreading the fingers therefore gives a negative difference and narrows the field of view.
+	/// Spreading the fingers gives a negative difference and narrows the field of view.
 	/// </summary>
 	public void ZoomControll(){
 		//check tousch for zoom
@@ -187,11 +186,11 @@ public class SceneryCameraController : MonoBehaviour {
 				// Zoom
 				if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved) {
 					//get distance between two touches
-					float prevTouchDeltaMag = (Input.GetTouch(0).position - Input.GetTouch(1).position).magnitude;
-					//get delta between two touches
-					float touchDeltaMag = ((Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition) - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition)).magnitude;
+					float touchDeltaMag = (Input.GetTouch(0).position - Input.GetTouch(1).position).magnitude;
+					//get distance between two touches in the previous frame
+					float prevTouchDeltaMag = ((Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition) - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition)).magnitude;
 					//calculate delta zoom amount
-					float deltaMagnitudeDiff = touchDeltaMag - prevTouchDeltaMag;
+					float deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
 					//calculate the zoom
 					if ((deltaMagnitudeDiff) > 0.0f && targetCamera.fieldOfView<maxZoom) {
 						// This guard only stops stepping from a bound outward. Overshoot past a
