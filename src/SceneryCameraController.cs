@@ -32,7 +32,7 @@ public class SceneryCameraController : MonoBehaviour {
 	public float minZoom = 40.0f;
 	public float zoommultiply = 3.0f;
 	public Camera targetCamera;
-	private Vector2 touchDownPosition = new Vector2(0.0f, 0.0f);
+	private Vector2 touchDownPosition = Vector2.zero;
 
 	//----------------------------------------------------------------
 	// PRIVATE VARIABLES -------------------------------------------

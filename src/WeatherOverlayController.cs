@@ -8,13 +8,13 @@ public class WeatherOverlayController : MonoBehaviour {
 	//----------------------------------------------------------------
 	public int weatherType = 0;
 	public float speedMultiplier = 0.0f;
-	public Vector2 offsetSpeed = new Vector2 (0.0f, 0.0f);
+	public Vector2 offsetSpeed = Vector2.zero;
 
 	//----------------------------------------------------------------
 	// PRIVATE VARIABLES -------------------------------------------
 	//----------------------------------------------------------------
 
-	private Vector2 offset = new Vector2(0.0f,0.0f);
+	private Vector2 offset = Vector2.zero;
 	//----------------------------------------------------------------
 	// UNITY METHODS ------------------------------------------
 	//----------------------------------------------------------------
@@ -65,7 +65,7 @@ public class WeatherOverlayController : MonoBehaviour {
 
 	public void Update() {
 		//animate weather
-		offset += new Vector2( offsetSpeed.x, offsetSpeed.y ) / 10.0f * speedMultiplier;
+		offset += offsetSpeed / 10.0f * speedMultiplier;
 		this.gameObject.GetComponent<Renderer>().sharedMaterial.SetTextureOffset("_MainTex",offset);
 	}
 
