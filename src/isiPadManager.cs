@@ -26,12 +26,12 @@ public class isiPadManager : MonoBehaviour {
 			}
 		} else {
 			if (isForIpad) {
-				//show
+				//hide
 				Destroy(this.gameObject);
 				// Destroy is deferred to the end of the frame, so this line still runs.
 				this.gameObject.SetActive(false);
 			} else {
-				//hide
+				//show
 				this.gameObject.SetActive(true);
 			}
 		}
