@@ -98,13 +98,13 @@ public class SteerController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Samples 30 then 25 degrees give c = 5. Wrapping from 359 to 1 gives 358.
+	/// Samples 30 then 25 degrees give c = 5. Wrapping from 359 to 1 gives -2.
 	/// </summary>
 	public IEnumerator ReadingStart() {
 		this.delta.a = this.transform.localEulerAngles.y;
 		yield return new WaitForSeconds (updateEverySec);
 		this.delta.b = this.transform.localEulerAngles.y;
-		this.delta.c = this.delta.a - this.delta.b;
+		this.delta.c = Mathf.DeltaAngle (this.delta.b, this.delta.a);
 		yield return new WaitForSeconds (updateEverySec);
 		// Restarts as a new coroutine after a second wait, so there is one sample pair every
 		// 2*updateEverySec until the object goes.

@@ -34,6 +34,7 @@ namespace UnityEngine
 	{
 		public static float Clamp01(float t) => Math.Clamp(t, 0f, 1f);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+		public static float DeltaAngle(float current, float target) { float d = ((target - current) % 360 + 360) % 360; return d > 180 ? d - 360 : d; }
 	}
 
 	/// <summary>

@@ -52,8 +52,9 @@ public class SceneryTests : Scene
 		mirror.transform.parent = body.transform;
 		for (int i = 0; i < 100; i++)
 		{
-			steer.transform.localEulerAngles = new Vector3(0, i, 0);
+			steer.transform.localEulerAngles = new Vector3(0, i - 52, 0);
 			Frames();
+			Assert.InRange(steer.delta.c, -10f, 0f);
 		}
 		Assert.Equal(new[] { body, mirror }, steer.motionTargets.Select(t => t.target));
 		Assert.True(steer.delta.c < 0);
