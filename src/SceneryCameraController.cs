@@ -40,7 +40,7 @@ public class SceneryCameraController : MonoBehaviour {
 	private Quaternion startRotation;
 	/// <summary>
 	/// Accumulated yaw (x) and z rotation (y) in degrees. It starts at zero and
-	/// ResetToStartPosition does not reset it.
+	/// ResetToStartPosition sets it back to zero.
 	/// </summary>
 	private Vector2 targetPosition;
 	//bool to determine when touchdown happens
@@ -206,10 +206,11 @@ public class SceneryCameraController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only the rotation is restored. Field of view and targetPosition keep their values.
+	/// The rotation and targetPosition are restored. Field of view keeps its value.
 	/// </summary>
 	public void ResetToStartPosition(){
 		//rotation
 		transform.localRotation = startRotation;
+		targetPosition = Vector2.zero;
 	}
 }

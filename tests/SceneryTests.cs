@@ -92,6 +92,11 @@ public class SceneryTests : Scene
 		Assert.Equal(350, controller.transform.eulerAngles.y, 2);
 		controller.ResetToStartPosition();
 		Assert.Equal(30, controller.transform.eulerAngles.y, 2);
+		Touch(TouchPhase.Ended, new Vector2(400, 400));
+		Frames();
+		Touch(TouchPhase.Began, new Vector2(500, 400));
+		Touch(TouchPhase.Moved, new Vector2(505, 400));
+		Assert.Equal(354, controller.transform.eulerAngles.y, 2);
 	}
 
 	[Fact]
