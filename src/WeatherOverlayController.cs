@@ -19,11 +19,6 @@ public class WeatherOverlayController : MonoBehaviour {
 	// UNITY METHODS ------------------------------------------
 	//----------------------------------------------------------------
 	public void Start() {
-		//load texture
-		this.AssignTexture();
-
-		// AssignTexture ran before this swap, so its offset and scale went to the previous
-		// sharedMaterial.
 		if (this.weatherType == 0) {
 
 			this.offsetSpeed = new Vector2( 0.05f, 0.3f );
@@ -48,6 +43,9 @@ public class WeatherOverlayController : MonoBehaviour {
 			this.gameObject.GetComponent<Renderer> ().sharedMaterial = LinkageManager.instance.textures.weather2;
 
 		}
+
+		//load texture
+		this.AssignTexture();
 
 	}
 
