@@ -50,6 +50,7 @@ public class SceneryTests : Scene
 		body.transform.parent = steer.transform;
 		GameObject mirror = new GameObject("Mirror;shine;rotatechild:x:3");
 		mirror.transform.parent = body.transform;
+		// From -52 degrees the yaw passes 0 between the two readings of one sample pair.
 		for (int i = 0; i < 100; i++)
 		{
 			steer.transform.localEulerAngles = new Vector3(0, i - 52, 0);
